@@ -89,6 +89,7 @@ namespace OBBETEC
             button1.Name = "button1";
             button1.Size = new Size(75, 23);
             button1.TabIndex = 3;
+            button1.DialogResult = DialogResult.Cancel;
             button1.Text = "Cancel";
             button1.UseVisualStyleBackColor = true;
             //
@@ -99,6 +100,7 @@ namespace OBBETEC
             ui_OkButton.Name = "ui_OkButton";
             ui_OkButton.Size = new Size(75, 23);
             ui_OkButton.TabIndex = 4;
+            ui_OkButton.DialogResult = DialogResult.OK;
             ui_OkButton.Text = "Ok";
             ui_OkButton.UseVisualStyleBackColor = true;
             //
@@ -219,7 +221,13 @@ namespace OBBETEC
         public DataBase DataBase
         {
             get { return _dataBase; }
-            set { _dataBase = value; }
+            set
+            {
+                _dataBase = value;
+                // Shown in the dialog's own explorer, where its tables can be checked; the copy
+                // reads through the caller's providers, so none is kept here.
+                ui_SchemaExplorer.AddDataBase(_dataBase, null);
+            }
         }
         private DataBase _target;
 

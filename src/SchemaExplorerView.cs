@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -176,7 +178,68 @@ namespace OBBETEC
             copyForm.DataBase = selectedTable.Database;
             copyForm.CheckedTables = new List<Table> { selectedTable };
             copyForm.DataBasesList = this.DataBases;
-            copyForm.ShowDialog();
+            if (copyForm.ShowDialog() == DialogResult.OK)
+            {
+                try
+                {
+                    foreach (Table table in copyForm.CheckedTables)
+                    {
+                        this.CopyTable(table, copyForm.Target);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.ToString(), ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Copies the rows of a table into the table of the same name in the target database
+        /// </summary>
+        private void CopyTable(Table table, DataBase target)
+        {
+            Table destination = null;
+            foreach (Table t in target.Tables)
+            {
+                if (t.Name == table.Name)
+                    destination = t;
+            }
+            if (destination == null)
+                throw new InvalidOperationException("No table " + table.Name + " in " + target.Name);
+
+            Provider source = this._DBConnections[table.Database];
+            DbDataAdapter adapter = source.CreateDataAdapter();
+            adapter.SelectCommand = source.CreateConnection().CreateCommand();
+            adapter.SelectCommand.CommandText = "SELECT * FROM " + table.Name;
+            DataTable rows = new DataTable();
+            adapter.Fill(rows);
+            this._DBConnections[target].Insert(destination, rows);
+        }
+
+        private void ui_SchemaExplorer_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
+        {
+            // A right click on a table selects it, since the table menu reads SelectedNode.
+            if (e.Button == MouseButtons.Right && e.Node.Tag is Table)
+            {
+                this.ui_SchemaExplorer.SelectedNode = e.Node;
+                this.ui_TableMenu.Show(this.ui_SchemaExplorer, e.Location);
+            }
+        }
+
+        private void ui_SchemaExplorer_AfterCheck(object sender, TreeViewEventArgs e)
+        {
+            // Keeps CheckedTables equal to the checked table nodes.
+            Table table = e.Node.Tag as Table;
+            if (table != null)
+            {
+                if (this._checkedTables == null)
+                    this._checkedTables = new List<Table>();
+                if (!e.Node.Checked)
+                    this._checkedTables.Remove(table);
+                else if (!this._checkedTables.Contains(table))
+                    this._checkedTables.Add(table);
+            }
         }
 
         #endregion
@@ -226,6 +289,8 @@ namespace OBBETEC
             dataBasesNode});
             this.ui_SchemaExplorer.Size = new Size(167, 537);
             this.ui_SchemaExplorer.TabIndex = 3;
+            this.ui_SchemaExplorer.NodeMouseClick += new TreeNodeMouseClickEventHandler(this.ui_SchemaExplorer_NodeMouseClick);
+            this.ui_SchemaExplorer.AfterCheck += new TreeViewEventHandler(this.ui_SchemaExplorer_AfterCheck);
             // 
             // ui_TableMenu
             // 

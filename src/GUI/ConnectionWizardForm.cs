@@ -118,7 +118,7 @@ namespace OBBETEC.GUI {
             // Add all OLEDBProviders
             // search trough registry
             List<string> OLEDBProvider = new List<string>();
-            RegistryKey CLSID = Registry.ClassesRoot.OpenSubKey("\\CLSID\\");
+            RegistryKey CLSID = Registry.ClassesRoot.OpenSubKey("CLSID");
             foreach (string s in CLSID.GetSubKeyNames()) {
                 RegistryKey clsid = CLSID.OpenSubKey(s);
                 foreach (string tmp in clsid.GetSubKeyNames()) {
