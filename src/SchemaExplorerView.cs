@@ -15,8 +15,8 @@ namespace OBBETEC
         // The desired tables to use eg to copy to
         private IList<Table> _checkedTables = null;
         /// <summary>
-        /// Keyed by the DataBase instance, so adding the same database twice throws and leaves it
-        /// listed in _dataBases but not registered again.
+        /// Keyed by the DataBase instance, so adding the same database twice throws before it is
+        /// listed in _dataBases again.
         /// </summary>
         private Dictionary<DataBase, Provider> _DBConnections = new Dictionary<DataBase, Provider>();
         private IList<DataBase> _dataBases = new List<DataBase>();
@@ -47,12 +47,12 @@ namespace OBBETEC
             {
                 this._checkedTables = value;
                 // check the needed elements
-                if (this._checkedTables != null)
+                if (this._checkedTables != null && this._checkedTables.Count > 0)
                 {
                     // go to the DB of the first table
                     TreeNode DBs = this.ui_SchemaExplorer.Nodes["DataBases"];
                     // Only the first table's database is searched, so all checked tables are
-                    // expected to belong to one database; an empty list throws here.
+                    // expected to belong to one database; an empty list checks nothing.
                     TreeNode dbNode = DBs.Nodes[value[0].Database.Name];
 
                     // go to its tables
@@ -113,10 +113,10 @@ namespace OBBETEC
         /// <param name="db">Database to show</param>
         public void AddDataBase(DataBase db, Provider prov)
         {
-            // The list add comes before the dictionary add, so a duplicate database stays in the
-            // list when the dictionary throws.
-            this._dataBases.Add(db);
+            // The dictionary add comes before the list add, so a duplicate database throws before
+            // it is listed twice.
             this._DBConnections.Add(db, prov);
+            this._dataBases.Add(db);
 
             TreeNode dbNode = new TreeNode(db.Name);
             dbNode.Tag = db;
@@ -192,6 +192,7 @@ namespace OBBETEC
                     MessageBox.Show(ex.ToString(), ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
+            copyForm.Dispose();
         }
 
         /// <summary>

@@ -55,6 +55,7 @@ namespace DatabaseTool.Tests
             TreeNode tables = App.Get<TreeView>(explorer, "ui_SchemaExplorer").Nodes["DataBases"].Nodes["main"].Nodes["Tables"];
             Assert.Equal(new[] { "id", "name" }, tables.Nodes["people"].Nodes["Columns"].Nodes.Cast<TreeNode>().Select(n => n.Text));
 
+            explorer.CheckedTables = new System.Collections.Generic.List<Table>();
             explorer.CheckedTables = new System.Collections.Generic.List<Table> { db.Tables[1] };
             Assert.True(tables.Nodes["pets"].Checked);
             Assert.False(tables.Nodes["people"].Checked);
@@ -74,6 +75,11 @@ namespace DatabaseTool.Tests
             DataGridView grid = App.Get<DataGridView>(view, "ui_QueryResult");
             System.Data.DataTable result = (System.Data.DataTable)grid.DataSource;
             Assert.Equal(new object[] { "ann", "bob" }, result.Rows.Cast<System.Data.DataRow>().Select(r => r[0]));
+
+            // A failing query shows the error and still closes its connection.
+            App.Get<RichTextBox>(view, "ui_query").Text = "SELECT name FROM nosuch";
+            App.WithDialog<Form>(() => App.Click(view, "ui_ExecuteButton_Click"), form => { });
+            Assert.Equal(System.Data.ConnectionState.Closed, App.Get<DbCommand>(view, "query").Connection.State);
         }
     }
 }

@@ -1,4 +1,8 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.IO.IsolatedStorage;
+using System.Security.Policy;
 using System.Windows.Forms;
 using OBBETEC;
 using OBBETEC.GUI;
@@ -32,6 +36,14 @@ namespace DatabaseTool.Tests
             Program.SaveSettings();
             Program.Settings = null;
             Program.LoadSettings();
+            Assert.Contains("Data Source=kept.db", Program.Settings.ConnectionHistory["test provider"]);
+
+            // A failed save shows the error and keeps the settings in memory.
+            IsolatedStorageFile store = IsolatedStorageFile.GetStore(IsolatedStorageScope.User | IsolatedStorageScope.Domain | IsolatedStorageScope.Assembly, AppDomain.CurrentDomain.Evidence, typeof(Url), typeof(Program).Assembly.Evidence, typeof(Url));
+            using (new IsolatedStorageFileStream("settings", FileMode.Open, FileAccess.Read, FileShare.None, store))
+            {
+                App.WithDialog<Form>(() => Program.SaveSettings(), form => { });
+            }
             Assert.Contains("Data Source=kept.db", Program.Settings.ConnectionHistory["test provider"]);
         }
     }

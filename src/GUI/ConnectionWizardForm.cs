@@ -126,8 +126,8 @@ namespace OBBETEC.GUI {
                     if (tmp == "OLE DB Provider") {
                         RegistryKey provider = clsid.OpenSubKey(tmp);
                         // The unnamed default value of that subkey holds the provider's display
-                        // name.
-                        OLEDBProvider.Add(provider.GetValue("").ToString());
+                        // name; without one the CLSID stands for it.
+                        OLEDBProvider.Add(provider.GetValue("", s).ToString());
                         provider.Close();
                     }
                 }

@@ -42,9 +42,9 @@ namespace OBBETEC.GUI {
                 using (IsolatedStorageFileStream file = new IsolatedStorageFileStream("settings", FileMode.Create)) {
                     f.WriteObject(file, Settings);
                 }
-            } catch {
-                // A failed write also replaces the in-memory settings with a fresh instance.
-                Settings = new settings();
+            } catch (Exception ex) {
+                // A failed write keeps the in-memory settings and shows why.
+                MessageBox.Show(ex.ToString(), ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
     }

@@ -28,12 +28,13 @@ namespace OBBETEC.GUI
 
         private void ui_ExecuteButton_Click(object sender, System.EventArgs e)
         {
+            DbConnection con = null;
             try
             {
-                // A new connection is opened on each run and closed only on success, so a failing
-                // query leaves it open.
+                // A new connection is opened on each run and closed in finally, also when the
+                // query fails.
                 DbDataAdapter adapter = this._Provider.CreateDataAdapter();
-                DbConnection con = this._Provider.CreateConnection();
+                con = this._Provider.CreateConnection();
                 this.query = con.CreateCommand();
                 con.Open();
                 
@@ -49,7 +50,6 @@ namespace OBBETEC.GUI
                 adapter.Fill(this._ResultTable);
 
                 ui_QueryResult.DataSource = this._ResultTable;
-                con.Close();
             }
             catch (System.Exception ex)
             {
@@ -57,6 +57,8 @@ namespace OBBETEC.GUI
             }
             finally
             {
+                if (con != null)
+                    con.Close();
             }
         }
 
