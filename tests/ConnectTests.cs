@@ -25,6 +25,9 @@ namespace DatabaseTool.Tests
 
             // Mono's ListView keeps selections only once its window exists.
             Assert.NotEqual(System.IntPtr.Zero, sources.Handle);
+            // A listed provider whose assembly is not installed shows the error and selects nothing.
+            App.WithDialog<Form>(() => sources.Items.Cast<ListViewItem>().Single(i => i.Text == "Mono Sqlite Data Provider").Selected = true, form => { });
+            Assert.Null(wizard.dbProviderFactory);
             sqlite.Selected = true;
             wizard.ConnectionStringBuilder.ConnectionString = connectionString;
             App.Click(wizard, "ui_ConnectButton_Click");

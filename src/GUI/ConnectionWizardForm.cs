@@ -225,7 +225,14 @@ namespace OBBETEC.GUI {
             // The event also fires when the selection is cleared, and then Count is 0.
             if (ui_DataSources.SelectedItems.Count != 0) {
                 ListViewItem item = ui_DataSources.SelectedItems[0];
-                dbProviderFactory = DbProviderFactories.GetFactory((string)item.Tag);
+                try {
+                    dbProviderFactory = DbProviderFactories.GetFactory((string)item.Tag);
+                } catch (Exception ex) {
+                    // A registered provider whose assembly is missing can't be selected.
+                    dbProviderFactory = null;
+                    MessageBox.Show(ex.ToString(), ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
                 try {
                     // A factory may throw NotSupportedException or return null here, and both
                     // cases fall through to the generic builder below.
