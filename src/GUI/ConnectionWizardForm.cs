@@ -88,7 +88,7 @@ namespace OBBETEC.GUI {
         private Label label1;
         private Button ui_ConnectButton;
         private ColumnHeader cName;
-        private PropertyGrid ui_ProperyGrid;
+        private PropertyGrid ui_PropertyGrid;
         private ErrorProvider ui_error;
         private ComboBox ui_History;
         private Label label2; 
@@ -247,7 +247,7 @@ namespace OBBETEC.GUI {
                     ConnectionStringBuilder = new DbConnectionStringBuilder();
                 } else ui_error.SetError(label1, null);
                 // set property grid
-                ui_ProperyGrid.SelectedObject = ConnectionStringBuilder;
+                ui_PropertyGrid.SelectedObject = ConnectionStringBuilder;
                 // The history list is rebuilt for each provider and only shows strings saved under
                 // this factory's key.
                 ui_History.Items.Clear();
@@ -266,7 +266,7 @@ namespace OBBETEC.GUI {
                 ConnectionStringBuilder.ConnectionString = (string)ui_History.SelectedItem;                
                 // The grid does not notice the builder changing underneath it, so it is redrawn
                 // explicitly.
-                ui_ProperyGrid.Refresh();
+                ui_PropertyGrid.Refresh();
             }
         }
 
@@ -294,7 +294,7 @@ namespace OBBETEC.GUI {
             this.cName = new System.Windows.Forms.ColumnHeader();
             this.label1 = new System.Windows.Forms.Label();
             this.ui_ConnectButton = new System.Windows.Forms.Button();
-            this.ui_ProperyGrid = new System.Windows.Forms.PropertyGrid();
+            this.ui_PropertyGrid = new System.Windows.Forms.PropertyGrid();
             this.ui_error = new System.Windows.Forms.ErrorProvider(this.components);
             this.label2 = new System.Windows.Forms.Label();
             this.ui_History = new System.Windows.Forms.ComboBox();
@@ -342,15 +342,15 @@ namespace OBBETEC.GUI {
             this.ui_ConnectButton.UseVisualStyleBackColor = true;
             this.ui_ConnectButton.Click += new System.EventHandler(this.ui_ConnectButton_Click);
             // 
-            // ui_ProperyGrid
+            // ui_PropertyGrid
             // 
-            this.ui_ProperyGrid.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.ui_PropertyGrid.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
-            this.ui_ProperyGrid.Location = new System.Drawing.Point(320, 25);
-            this.ui_ProperyGrid.Name = "ui_ProperyGrid";
-            this.ui_ProperyGrid.Size = new System.Drawing.Size(488, 490);
-            this.ui_ProperyGrid.TabIndex = 5;
+            this.ui_PropertyGrid.Location = new System.Drawing.Point(320, 25);
+            this.ui_PropertyGrid.Name = "ui_PropertyGrid";
+            this.ui_PropertyGrid.Size = new System.Drawing.Size(488, 490);
+            this.ui_PropertyGrid.TabIndex = 5;
             // 
             // ui_error
             // 
@@ -385,7 +385,7 @@ namespace OBBETEC.GUI {
             this.ClientSize = new System.Drawing.Size(820, 556);
             this.Controls.Add(this.ui_History);
             this.Controls.Add(this.label2);
-            this.Controls.Add(this.ui_ProperyGrid);
+            this.Controls.Add(this.ui_PropertyGrid);
             this.Controls.Add(this.ui_ConnectButton);
             this.Controls.Add(this.label1);
             this.Controls.Add(this.ui_DataSources);
