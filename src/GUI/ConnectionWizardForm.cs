@@ -134,12 +134,10 @@ namespace OBBETEC.GUI {
                 clsid.Close();
             }
             CLSID.Close();
-            string provider_name;
             // add listviewitems
             foreach (string p in OLEDBProvider) {
-                provider_name = p;
                 item = new ListViewItem(ui_DataSources.Groups["oledb"]);
-                item.Text = provider_name;
+                item.Text = p;
                 // Every OLE DB entry maps to the same OleDb factory. The provider name is only
                 // shown, and the user chooses it through the Provider key in the grid.
                 item.Tag = "System.Data.OleDb";
@@ -149,9 +147,8 @@ namespace OBBETEC.GUI {
             RegistryKey ODBCDrivers = Registry.LocalMachine.OpenSubKey("SOFTWARE\\ODBC\\ODBCINST.INI\\ODBC Drivers");
             // Each value name under "ODBC Drivers" is one installed driver name.
             foreach (string s in ODBCDrivers.GetValueNames()) {
-                provider_name = s;
                 item = new ListViewItem(ui_DataSources.Groups["odbc"]);
-                item.Text = provider_name;
+                item.Text = s;
                 item.Tag = "System.Data.Odbc";
                 ui_DataSources.Items.Add(item);
             }
