@@ -99,7 +99,7 @@ namespace OBBETEC.GUI {
             // Initialize Components
             InitializeComponent();
             // init listview gropus
-            ui_DataSources.Groups.Add("adonet", "GUI .NET Providers");
+            ui_DataSources.Groups.Add("adonet", "ADO.NET Providers");
             // The group keys "adonet", "oledb" and "odbc" are looked up by name below when items
             // are created.
             ui_DataSources.Groups.Add("oledb", "OLE DB Providers");
