@@ -18,7 +18,7 @@ namespace OBBETEC
         /// Keyed by the DataBase instance, so adding the same database twice throws before it is
         /// listed in _dataBases again.
         /// </summary>
-        private Dictionary<DataBase, Provider> _DBConnections = new Dictionary<DataBase, Provider>();
+        private Dictionary<DataBase, Provider> _DBProviders = new Dictionary<DataBase, Provider>();
         private IList<DataBase> _dataBases = new List<DataBase>();
 
         private System.ComponentModel.IContainer components = null;
@@ -32,7 +32,7 @@ namespace OBBETEC
 
         public Dictionary<DataBase, Provider> DBProviders
         {
-            get { return this._DBConnections; }
+            get { return this._DBProviders; }
         }
 
         #region Properties
@@ -115,7 +115,7 @@ namespace OBBETEC
         {
             // The dictionary add comes before the list add, so a duplicate database throws before
             // it is listed twice.
-            this._DBConnections.Add(db, prov);
+            this._DBProviders.Add(db, prov);
             this._dataBases.Add(db);
 
             TreeNode dbNode = new TreeNode(db.Name);
@@ -209,13 +209,13 @@ namespace OBBETEC
             if (destination == null)
                 throw new InvalidOperationException("No table " + table.Name + " in " + target.Name);
 
-            Provider source = this._DBConnections[table.Database];
+            Provider source = this._DBProviders[table.Database];
             DbDataAdapter adapter = source.CreateDataAdapter();
             adapter.SelectCommand = source.CreateConnection().CreateCommand();
             adapter.SelectCommand.CommandText = "SELECT * FROM " + table.Name;
             DataTable rows = new DataTable();
             adapter.Fill(rows);
-            this._DBConnections[target].Insert(destination, rows);
+            this._DBProviders[target].Insert(destination, rows);
         }
 
         private void ui_SchemaExplorer_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
